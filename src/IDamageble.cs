@@ -1,0 +1,5 @@
+public interface IDamageble
+{
+    float GetCurrentHP();
+    void TakeDamage(float damage);
+}

@@ -1,0 +1,4 @@
+public class MonsterCard : Card
+{
+    public Owner owner;
+}
