@@ -65,8 +65,9 @@ public class Scene
     public GameObject MakeAmazon(Card.Owner owner, float x, float y)
     {
         GameObject monster = At(x, y);
-        monster.AddComponent<MonsterCard>().owner = owner;
-        monster.GetComponent<Card>().cooldown = 4;
+        MonsterCard card = monster.AddComponent<MonsterCard>();
+        card.owner = owner;
+        card.cooldown = 4;
         Amazon amazon = monster.AddComponent<Amazon>();
         amazon.arrowPrefab = arrowPrefab;
         amazon.arrowSpeed = 6;
