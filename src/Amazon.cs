@@ -83,7 +83,7 @@ public class Amazon : Monster
     {
         Vector3 difference = gameObject2.transform.position - gameObject1.transform.position;
         float angle;
-        if (difference.y > 0)
+        if (difference.y >= 0)
         {
             angle = Mathf.Atan(difference.x / difference.y) * 180 / Mathf.PI;
             return new Vector3(0, 0, -angle);

@@ -158,7 +158,6 @@ namespace UnityEngine
 
     public static class Time { public static float time, deltaTime; }
 
-    // Kept in memory for the run.
     public static class PlayerPrefs
     {
         internal static Dictionary<string, int> ints = new();
@@ -173,7 +172,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        internal static List<GameObject> scene = new();
+        public static List<GameObject> scene = new();
         internal static List<(MonoBehaviour owner, IEnumerator routine)> routines = new();
         static HashSet<(Collider2D, Collider2D)> touching = new();
 
@@ -215,7 +214,6 @@ namespace UnityEngine
 
         static List<T> Live<T>() => scene.Where(g => g.active).SelectMany(g => g.components.OfType<T>()).ToList();
 
-        // Private and inherited methods count too.
         internal static void Call(object target, string name, params object[] args)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)

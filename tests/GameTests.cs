@@ -29,10 +29,12 @@ public class GameTests : Scene
     public void AmazonShootsWoundsKillsAndMovesOn()
     {
         bot.gameObject.SetActive(false);
-        Amazon target = MakeAmazon(Card.Owner.bot, 0, -2).GetComponent<Amazon>();
+        Amazon target = MakeAmazon(Card.Owner.bot, 2, -4).GetComponent<Amazon>();
         target.transform.SetParent(board.transform);
         target.InitiallizeCharacteristicks(2);
-        Play(5);
+        Play(1);
+        Assert.Equal(90, Engine.scene.Last().transform.rotation.eulerAngles.z);
+        Play(4);
         Assert.Equal(20 - 12, target.currentHP);
         Play(15);
         Assert.True(target == null);
