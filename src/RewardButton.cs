@@ -48,7 +48,6 @@ public class RewardButton : MonoBehaviour
         descriptionText.text = string.Empty;
         // The same index reads Cards, openCardSprites and cardLevels, so they must line up.
         int cardNum = Random.Range(0, CardInfo.Instance.Cards.Length);
-        GameObject cardObject = CardInfo.Instance.Cards[cardNum];
         rewardImage.sprite = CardInfo.Instance.openCardSprites[cardNum];
         // Raised before achievements are checked and saved.
         GameInfo.cardLevels[cardNum]++;
