@@ -79,9 +79,9 @@ public class Amazon : Monster
     /// The angle is measured from the +y axis and negated for Unity's counter-clockwise z. For
     /// example, (1,1) gives -45 and (1,-1) gives -135.
     /// </summary>
-    Vector3 DefineDirection(GameObject gameObject1, GameObject gameObject2)
+    Vector3 DefineDirection(GameObject shooter, GameObject target)
     {
-        Vector3 difference = gameObject2.transform.position - gameObject1.transform.position;
+        Vector3 difference = target.transform.position - shooter.transform.position;
         float angle;
         if (difference.y >= 0)
         {
