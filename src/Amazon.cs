@@ -9,8 +9,8 @@ public class Amazon : Monster
 
     void Update()
     {
-        // Shoot sets elapsedTime to now + attackspeed, so this flag is the attack cooldown.
-        if (Time.time > elapsedTime)
+        // Shoot sets nextShotTime to now + attackspeed, so this flag is the attack cooldown.
+        if (Time.time > nextShotTime)
         {
             canShoot = true;
         }
@@ -72,7 +72,7 @@ public class Amazon : Monster
         {
             localTarget = null;
         }
-        elapsedTime = Time.time + attackspeed;
+        nextShotTime = Time.time + attackspeed;
     }
 
     /// <summary>

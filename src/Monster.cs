@@ -14,7 +14,7 @@ public abstract class Monster : MonoBehaviour, IDamageble
     public float currentHP;
     public float damage;
     protected HPSlider hpSlider;
-    protected float elapsedTime;
+    protected float nextShotTime;
     protected GameObject localTarget;
     protected Action action;
 
